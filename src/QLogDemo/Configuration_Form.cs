@@ -6,7 +6,6 @@ using System.Data;
 using System.IO;
 using System.Xml.Serialization;
 using CAENRFIDLibrary;
-using ZedGraph;
 using System.Threading;
 
 
@@ -950,7 +949,8 @@ namespace QLogDemo
 				RowsToRemove = 0;
 				AdjustTemp();
 			}
-			dataGridView1.Rows[dataGridView1.RowCount - 1].ReadOnly = false;
+			if (dataGridView1.RowCount > 0)
+				dataGridView1.Rows[dataGridView1.RowCount - 1].ReadOnly = false;
 		}
 
 		private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
