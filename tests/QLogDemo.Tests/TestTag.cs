@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using CAENRFIDLibrary;
+
+namespace QLogDemo.Tests
+{
+    /// <summary>
+    /// A temporary copy of stubs/tag.txt, opened through the reader stand-in as Program opens it.
+    /// </summary>
+    sealed class TestTag : IDisposable
+    {
+        public readonly string Path = System.IO.Path.GetTempFileName();
+        public readonly RTSensor Sensor;
+
+        public TestTag()
+        {
+            File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tag.txt"), Path, true);
+            CAENRFIDReader reader = new CAENRFIDReader();
+            reader.Connect(CAENRFIDPort.CAENRFID_RS232, Path);
+            CAENRFIDLogicalSource source = reader.GetSource("Source_0");
+            Sensor = new RTSensor(source, source.InventoryTag()[0]);
+        }
+
+        public ushort[] Words()
+        {
+            return Array.ConvertAll(File.ReadAllText(Path).Split((char[])null, StringSplitOptions.RemoveEmptyEntries), w => Convert.ToUInt16(w, 16));
+        }
+
+        public ushort this[int address]
+        {
+            get { return Words()[address]; }
+            set
+            {
+                ushort[] words = Words();
+                words[address] = value;
+                File.WriteAllText(Path, string.Join(" ", Array.ConvertAll(words, w => w.ToString("X4"))));
+            }
+        }
+
+        public void Dispose()
+        {
+            File.Delete(Path);
+        }
+    }
+
+    /// <summary>
+    /// Runs form tests on one STA thread, and reaches the forms' private members.
+    /// </summary>
+    static class Ui
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action body)
+        {
+            ExceptionDispatchInfo error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try { body(); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    finally
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
+            if (error != null) error.Throw();
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        public static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+    }
+}
