@@ -102,6 +102,9 @@ namespace QLogDemo
 			InitializeComponent();
 
 			dataGridView1.RowsAdded += new DataGridViewRowsAddedEventHandler(dataGridView1_RowsAdded);
+			// Mono adds the placeholder after a user's new row without raising RowsAdded; it raises
+			// UserAddedRow for the placeholder then, and also when the user enters it.
+			dataGridView1.UserAddedRow += (s, e) => { if (e.Row.Index > 0) { DataGridViewRowsAddedEventArgs a = new DataGridViewRowsAddedEventArgs(e.Row.Index, 1); dataGridView1_RowsAdded(s, a); dataGridView1_RowsAdded_1(s, a); } };
 
 
 			TheSSTS = ssts;
@@ -1613,6 +1616,8 @@ namespace QLogDemo
 			rowHeadersStyle.WrapMode = DataGridViewTriState.True;
 			this.dataGridView1.RowHeadersDefaultCellStyle = rowHeadersStyle;
 			this.dataGridView1.RowTemplate.ContextMenuStrip = this.Rowmenu;
+			// Mono's grid never shows its rows' context menu, only its own.
+			this.dataGridView1.ContextMenuStrip = this.Rowmenu;
 			this.dataGridView1.ScrollBars = ScrollBars.None;
 			this.dataGridView1.Size = new Size(479, 405);
 			this.dataGridView1.TabIndex = 0;
