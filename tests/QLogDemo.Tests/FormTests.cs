@@ -1,6 +1,9 @@
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using System.Xml.Serialization;
 using Xunit;
 using ZedGraph;
 
@@ -167,6 +170,76 @@ namespace QLogDemo.Tests
                     Ui.Call(form, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(5, 0));
                     Assert.Equal("15", grid[5, 0].Value.ToString());
                 });
+        }
+
+        [Fact]
+        public void SaveWritesThresholdsAsSampleCountsAndLeavesOutOptionsThatAreOff()
+        {
+            using (TestTag tag = new TestTag())
+            {
+                Ui.Run(() =>
+                {
+                    Configuration_Form form = Open(tag.Sensor);
+                    using (Ui.Answer(tag.Path + ".xml"))
+                        Click(form, "saveAsToolStripMenuItem");
+                    Assert.True(form.Enabled);
+                });
+                XElement[] bins = XDocument.Load(tag.Path + ".xml").Descendants().Where(e => e.Name.LocalName == "Bin").ToArray();
+                Assert.Equal(new[] { "10", "120", "65535" }, bins.Select(b => Child(b, "Threshold")));
+                Assert.Equal(new[] { "60", "30", "300" }, bins.Select(b => Child(b, "SamplingInterval")));
+                Assert.Equal(new[] { "true", "true", null }, bins.Select(b => Child(b, "StoreSample")));
+            }
+        }
+
+        static string Child(XElement e, string name)
+        {
+            return e.Elements().Where(c => c.Name.LocalName == name).Select(c => c.Value).SingleOrDefault();
+        }
+
+        [Fact]
+        public void LoadFillsTheGridFromAFileAndKeepsItWhenTheFileIsNoConfiguration()
+        {
+            using (TestTag tag = new TestTag())
+            {
+                using (StreamWriter w = new StreamWriter(tag.Path + ".xml"))
+                    new XmlSerializer(typeof(Configuration)).Serialize(w, tag.Sensor.getConfigurationFromTag());
+                Ui.Run(() =>
+                {
+                    Configuration_Form form = Open(tag.Sensor);
+                    DataGridView grid = Grid(form);
+                    Click(form, "newToolStripMenuItem");
+                    using (Ui.Answer(tag.Path + ".xml"))
+                        Click(form, "LoadToolStripMenuItem");
+                    Assert.Equal(new[] { "-20", "-5", "8" }, Column(grid, 0));
+                    Assert.Equal(new[] { "600", "3600", "19660500" }, Column(grid, 3));
+                    Assert.Equal(new[] { "False", "False", "True" }, Column(grid, 6));
+                    Assert.Equal("86400", Ui.Field<TextBox>(form, "EtaTBox").Text);
+
+                    // The form leaves the file it read open, so this one goes beside it.
+                    File.WriteAllText(tag.Path + ".other.xml", "<Other />");
+                    using (Ui.Answer(tag.Path + ".other.xml"))
+                        Click(form, "LoadToolStripMenuItem");
+                    Assert.Equal(new[] { "600", "3600", "19660500" }, Column(grid, 3));
+                    Assert.True(form.Enabled);
+                });
+            }
+        }
+
+        [Fact]
+        public void DumpWritesTimesInBinsAndThresholds()
+        {
+            using (TestTag tag = new TestTag())
+            {
+                Ui.Run(() =>
+                {
+                    HistogramsBin histogram = new HistogramsBin(tag.Sensor, new Button());
+                    histogram.Show();
+                    using (Ui.Answer(tag.Path + ".txt"))
+                        Ui.Field<Button>(histogram, "button2").PerformClick();
+                });
+                string[] lines = File.ReadAllLines(tag.Path + ".txt").Skip(3).Select(l => string.Join(" ", l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries))).ToArray();
+                Assert.Equal(new[] { "720 600", "2700 3600", "12000 -1" }, lines);
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -45,7 +46,9 @@ namespace QLogDemo.Tests
 
         public void Dispose()
         {
-            File.Delete(Path);
+            // Also the files that tests save beside it, named Path + an extension.
+            foreach (string file in Directory.GetFiles(System.IO.Path.GetDirectoryName(Path), System.IO.Path.GetFileName(Path) + "*"))
+                File.Delete(file);
         }
     }
 
@@ -92,6 +95,36 @@ namespace QLogDemo.Tests
         public static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Until disposed, answers each modal dialog as a user would: a file dialog gets the path
+        /// in its file-name box and its Save/Open button clicked, a message box is closed.
+        /// </summary>
+        public static IDisposable Answer(string path)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    ComboBox name = Controls(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                    if (name == null)
+                        dialog.Close();
+                    else
+                    {
+                        name.Text = path;
+                        dialog.AcceptButton.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         public static void Pump(Func<bool> until)
