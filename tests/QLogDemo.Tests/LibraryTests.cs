@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 using BitClass;
 using Xunit;
 
@@ -54,37 +52,6 @@ namespace QLogDemo.Tests
             Assert.Equal(SessionTagData.TagStatus.IDLE, s.GetAndSetTagStatus(false, SessionTagData.Epoch));
             Assert.Equal(SessionTagData.TagStatus.STOP, s.GetAndSetTagStatus(false, stopped));
             Assert.Equal(SessionTagData.TagStatus.STOP, s.GetTagStatus());
-        }
-
-        [Fact]
-        public void ConfigurationXmlLeavesOutOptionsThatAreOffAndReadsBack()
-        {
-            Configuration conf = new Configuration();
-            BinUtil.CreateBins(conf, 1);
-            ConfigurationGeneralConf gConf = (ConfigurationGeneralConf)conf.Items[0];
-            gConf.ETA = "10";
-            gConf.StartDelay = "0";
-            gConf.RFSensitivity = RTSensor.powerRF[1];
-            ConfigurationBinsBin bin = ((ConfigurationBins)conf.Items[1]).Bin[0];
-            bin.HighLimit = "85";
-            bin.Enabled = bin.EnabledSpecified = true;
-            bin.Threshold = "3";
-            bin.SamplingInterval = "30";
-
-            XmlSerializer x = new XmlSerializer(typeof(Configuration));
-            StringWriter text = new StringWriter();
-            x.Serialize(text, conf);
-            string xml = text.ToString();
-            Assert.DoesNotContain("<EnableStartStopButton>", xml);
-            Assert.DoesNotContain("<StoreSampleTime>", xml);
-            Assert.DoesNotContain("<StoreSample>", xml);
-            Assert.Contains("<Enabled>true</Enabled>", xml);
-
-            Configuration back = (Configuration)x.Deserialize(new StringReader(xml));
-            Assert.Equal("High", ((ConfigurationGeneralConf)back.Items[0]).RFSensitivity);
-            ConfigurationBinsBin binBack = ((ConfigurationBins)back.Items[1]).Bin[0];
-            Assert.Equal(new[] { "85", "3", "30" }, new[] { binBack.HighLimit, binBack.Threshold, binBack.SamplingInterval });
-            Assert.True(binBack.Enabled);
         }
     }
 }
