@@ -168,7 +168,8 @@ namespace QLogDemo
 
             // The resize and the hide/show cycle force the control to lay out and repaint the new
             // pane.
-            zgc.GraphPane.ReSize(zgc.CreateGraphics(), zgc.DisplayRectangle);
+            using (Graphics g = zgc.CreateGraphics())
+                zgc.GraphPane.ReSize(g, zgc.DisplayRectangle);
             zgc.Hide();
             zgc.Show();
         }
@@ -234,20 +235,26 @@ namespace QLogDemo
                     wtxt.WriteLine("");
                     wtxt.WriteLine("Time in bin(secs)\tTime Threshold (secs)");
 
-                    for (int i = 0; i < nbins; i++)
+                    // The file is closed even when a tag read fails part way.
+                    try
                     {
+                        for (int i = 0; i < nbins; i++)
+                        {
 
-                        // The thresholds are read from the tag again, 16 of them, on each pass of
-                        // the loop. A 0xFFFF threshold is written as -1, the same as on the chart.
-                        if (TheSSTS.getThresholds(16)[i] != UInt16.MaxValue)
-                            wtxt.WriteLine(bcTime[i] + "               \t" + tsTime[i]);
-                        else
-                            wtxt.WriteLine(bcTime[i] + "               \t" + (-1));
+                            // The thresholds are read from the tag again, 16 of them, on each pass of
+                            // the loop. A 0xFFFF threshold is written as -1, the same as on the chart.
+                            if (TheSSTS.getThresholds(16)[i] != UInt16.MaxValue)
+                                wtxt.WriteLine(bcTime[i] + "               \t" + tsTime[i]);
+                            else
+                                wtxt.WriteLine(bcTime[i] + "               \t" + (-1));
 
+                        }
                     }
-
-                    wtxt.Close();
-                    myStream.Close();
+                    finally
+                    {
+                        wtxt.Close();
+                        myStream.Close();
+                    }
                 }
             }
 
