@@ -168,7 +168,7 @@ namespace QLogDemo
 						if (EndRowIndex > 17)
 						{
 							dataGridView1.Rows.Remove(dataGridView1.Rows[EndRowIndex - 2]);
-							dataGridView1.Rows[EndRowIndex - 1].ReadOnly = false;
+							dataGridView1.Rows[EndRowIndex - 2].ReadOnly = false;
 						}
 					}
 					if (EndRowIndex == 17)
@@ -224,7 +224,18 @@ namespace QLogDemo
 
 			// The grid is cleared and refilled below, so isDownload must already be true.
 			// Otherwise every Add would trigger the 16-row trim and the row defaults.
-			tempConf = TheSSTS.getConfigurationFromTag();
+			// A failed read gives the form back as it was before the error goes on to the caller.
+			try
+			{
+				tempConf = TheSSTS.getConfigurationFromTag();
+			}
+			catch (Exception)
+			{
+				this.Text = formTitle;
+				this.Enabled = true;
+				isDownload = false;
+				throw;
+			}
 
 			ConfigurationBinsBin[] theBins = ((ConfigurationBins)tempConf.Items[1]).Bin;
 
@@ -329,7 +340,7 @@ namespace QLogDemo
 			{
 				foreach (DataGridViewRow dr in dataGridView1.Rows)
 				{
-					if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)((DataGridViewCheckBoxCell)dr.Cells[4]).Value)
+					if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)(((DataGridViewCheckBoxCell)dr.Cells[4]).Value ?? false))
 					{
 						foundBinSTore = false;
 						break;
@@ -394,7 +405,7 @@ namespace QLogDemo
 				}
                 // Cells still being edited hold their text only in EditedFormattedValue. The
                 // edited text is preferred when it differs from the committed value.
-                if (dataGridView1.Rows[i].Cells[1].Value.ToString() == dataGridView1.Rows[i].Cells[1].EditedFormattedValue.ToString())
+                if (dataGridView1.Rows[i].Cells[1].Value != null && dataGridView1.Rows[i].Cells[1].Value.ToString() == dataGridView1.Rows[i].Cells[1].EditedFormattedValue.ToString())
 					theBins[i].HighLimit = dataGridView1.Rows[i].Cells[1].Value.ToString();
 				else
 					theBins[i].HighLimit = dataGridView1.Rows[i].Cells[1].EditedFormattedValue.ToString();
@@ -435,10 +446,14 @@ namespace QLogDemo
 					else
 					{
 						if (dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString() == "")
-							theBins[i].SamplingInterval = "0";
+							samplingTemp = 0;
 						else
 							samplingTemp = ushort.Parse(dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString());
 					}
+					// An empty or zero interval leaves nothing to divide the threshold by, so it is
+					// refused like any other interval that is not a valid number.
+					if (samplingTemp == 0)
+						throw new FormatException();
 				}
 				catch (FormatException)
 				{
@@ -461,7 +476,7 @@ namespace QLogDemo
 					else
 					{
 						if (dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString() == "")
-							theBins[i].Threshold = "0";
+							thresholdTemp = 0;
 						else
 							thresholdTemp = uint.Parse(dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString());
 					}
@@ -633,6 +648,8 @@ namespace QLogDemo
 			{
 				if (!theRow.IsNewRow)
 				{
+					// As after Backspace, RowsRemoved re-chains the low limits once this removal is done.
+					RowsToRemove = 1;
 					dataGridView1.Rows.Remove(theRow);
 				}
 			}
@@ -1127,7 +1144,7 @@ namespace QLogDemo
             {
                 foreach (DataGridViewRow dr in dataGridView1.Rows)
                 {
-                    if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)((DataGridViewCheckBoxCell)dr.Cells[4]).Value)
+                    if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)(((DataGridViewCheckBoxCell)dr.Cells[4]).Value ?? false))
                     {
                         foundBinSTore = false;
                         break;
@@ -1145,12 +1162,13 @@ namespace QLogDemo
 			gConf.StoreSampleTimeSpecified = checkBox3.Checked;
 			for (int i = 0; i < BINS; i++)
 			{
-				samplingTemp = ushort.Parse(dataGridView1.Rows[i].Cells[5].Value.ToString());
-				thresholdTemp = uint.Parse(dataGridView1.Rows[i].Cells[3].Value.ToString());
+				// A cell without a committed value is read from the text being edited in it.
+				samplingTemp = ushort.Parse((dataGridView1.Rows[i].Cells[5].Value ?? dataGridView1.Rows[i].Cells[5].EditedFormattedValue).ToString());
+				thresholdTemp = uint.Parse((dataGridView1.Rows[i].Cells[3].Value ?? dataGridView1.Rows[i].Cells[3].EditedFormattedValue).ToString());
 				// This ushort cast and division is discarded. A zero interval still throws a
 				// DivideByZeroException here.
 				ushort test = (ushort)(thresholdTemp / samplingTemp);
-				theBins[i].HighLimit = dataGridView1.Rows[i].Cells[1].Value.ToString();
+				theBins[i].HighLimit = (dataGridView1.Rows[i].Cells[1].Value ?? dataGridView1.Rows[i].Cells[1].EditedFormattedValue).ToString();
 				if (dataGridView1.Rows[i].Cells[2].Value == null)
 				{
 					dataGridView1.Rows[i].Cells[2].Value = false; theBins[i].Enabled = false;
@@ -1175,10 +1193,24 @@ namespace QLogDemo
 						{ theBins[i].EnabledSpecified = false; theBins[i].Enabled = false; }
 					}
 				}
-                if (dataGridView1.Rows[i].Cells[3].Value.ToString() != dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString())
-                  thresholdTemp = uint.Parse(dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString());
-                if (dataGridView1.Rows[i].Cells[5].Value.ToString() != dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString())
-                  samplingTemp = ushort.Parse(dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString());
+                // Edited text that is empty or not a number, or a zero interval, is refused as
+                // Upload refuses it.
+                try
+                {
+                    if (dataGridView1.Rows[i].Cells[3].Value?.ToString() != dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString())
+                      thresholdTemp = uint.Parse(dataGridView1.Rows[i].Cells[3].EditedFormattedValue.ToString());
+                    if (dataGridView1.Rows[i].Cells[5].Value?.ToString() != dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString())
+                      samplingTemp = ushort.Parse(dataGridView1.Rows[i].Cells[5].EditedFormattedValue.ToString());
+                    if (samplingTemp == 0)
+                        throw new FormatException();
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show("Error.Some value in Threshold or Sampling Interval is not a valid number", "Error", MessageBoxButtons.OK);
+                    isDownload = false;
+                    this.Enabled = true;
+                    return;
+                }
                 theBins[i].Threshold = ((ushort)(thresholdTemp / samplingTemp)).ToString();
 
 				if (dataGridView1.Rows[i].Cells[4].Value == null)
@@ -1254,8 +1286,11 @@ namespace QLogDemo
 				if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				{ isDownload = false; this.Enabled = true; return; }
 				XmlSerializer x = new XmlSerializer(typeof(Configuration));
-				Configuration toAndFromXML1 = (Configuration)x.Deserialize(new StreamReader(openFileDialog1.FileName));
-                tempConf = (Configuration)x.Deserialize(new StreamReader(openFileDialog1.FileName));
+				Configuration toAndFromXML1;
+				using (StreamReader reader = new StreamReader(openFileDialog1.FileName))
+					toAndFromXML1 = (Configuration)x.Deserialize(reader);
+				using (StreamReader reader = new StreamReader(openFileDialog1.FileName))
+					tempConf = (Configuration)x.Deserialize(reader);
 				ConfigurationBinsBin[] theBins = ((ConfigurationBins)tempConf.Items[1]).Bin;
 				ConfigurationGeneralConf gConf = (ConfigurationGeneralConf)tempConf.Items[0];
 

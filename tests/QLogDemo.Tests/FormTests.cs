@@ -33,6 +33,23 @@ namespace QLogDemo.Tests
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value.ToString()).ToArray();
         }
 
+        // A bin as the grid fills a user's new row, whose high limit is still being typed.
+        static void TypeANewBin(DataGridView grid, string highLimit)
+        {
+            grid[1, 2].Value = 60.0;
+            grid.Rows.Add();
+            grid[5, 3].Value = 30;
+            Type(grid, 1, 3, highLimit);
+        }
+
+        // Text typed in a cell and not yet committed.
+        static void Type(DataGridView grid, int column, int row, string text)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = text;
+        }
+
         [Fact]
         public void ConfigurationButtonOpensTheFormAndIsDisabledUntilItCloses()
         {
@@ -100,10 +117,18 @@ namespace QLogDemo.Tests
                 {
                     Configuration_Form form = Open(tag.Sensor);
                     DataGridView grid = Grid(form);
+                    // An interval of 0 still being typed is refused with a message.
+                    Type(grid, 5, 0, "0");
+                    using (Ui.Answer(tag.Path + ".none"))
+                        Click(form, "upToolStripMenuItem");
+                    Assert.True(form.Enabled);
+                    grid.CancelEdit();
+
                     Ui.Field<TextBox>(form, "textBox1").Text = "900";
                     Ui.Field<CheckBox>(form, "checkBox4").Checked = false;
                     grid[1, 1].Value = 10.0;
                     Assert.Equal("10", grid[0, 2].Value.ToString());
+                    TypeANewBin(grid, "70");
                     Click(form, "upToolStripMenuItem");
                     BackgroundWorker worker = Ui.Field<BackgroundWorker>(form, "bwConfiguration");
                     Ui.Pump(() => !worker.IsBusy);
@@ -113,9 +138,9 @@ namespace QLogDemo.Tests
                 Assert.Equal(0x04 | 0x02 | 0x10, tag[0x0A]);
                 Configuration conf = tag.Sensor.getConfigurationFromTag();
                 ConfigurationBinsBin[] bins = ((ConfigurationBins)conf.Items[1]).Bin;
-                Assert.Equal(new[] { "-5", "10", "85" }, bins.Select(b => b.HighLimit));
-                Assert.Equal(new[] { "10", "120", "65535" }, bins.Select(b => b.Threshold));
-                Assert.Equal(new[] { "60", "30", "300" }, bins.Select(b => b.SamplingInterval));
+                Assert.Equal(new[] { "-5", "10", "60", "70" }, bins.Select(b => b.HighLimit));
+                Assert.Equal(new[] { "10", "120", "65535", "1" }, bins.Select(b => b.Threshold));
+                Assert.Equal(new[] { "60", "30", "300", "30" }, bins.Select(b => b.SamplingInterval));
             }
         }
 
@@ -132,6 +157,15 @@ namespace QLogDemo.Tests
                     Assert.Equal("120", grid[5, 0].Value.ToString());
                     Assert.Equal("1200", grid[3, 0].Value.ToString());
                     Assert.Equal(4, grid.Rows.Count);
+
+                    // With the tag gone the error goes on to the program, and the form stays usable.
+                    string title = form.Text;
+                    File.Move(tag.Path, tag.Path + ".away");
+                    Assert.ThrowsAny<System.Exception>(() => Click(form, "refreshFromTagToolStripMenuItem"));
+                    Assert.True(form.Enabled);
+                    Assert.Equal(title, form.Text);
+                    grid[3, 0].Value = "1000";
+                    Assert.Equal("960", grid[3, 0].Value.ToString());
                 });
         }
 
@@ -169,6 +203,13 @@ namespace QLogDemo.Tests
                     grid[5, 0].Value = "12";
                     Ui.Call(form, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(5, 0));
                     Assert.Equal("15", grid[5, 0].Value.ToString());
+
+                    // At 16 bins the new-row placeholder is read-only, and a bin added past them goes.
+                    while (grid.Rows.Count < 17)
+                        grid.Rows.Add();
+                    Assert.True(grid.Rows[16].ReadOnly);
+                    grid.Rows.Add();
+                    Assert.Equal(17, grid.Rows.Count);
                 });
         }
 
@@ -180,14 +221,58 @@ namespace QLogDemo.Tests
                 Ui.Run(() =>
                 {
                     Configuration_Form form = Open(tag.Sensor);
+                    DataGridView grid = Grid(form);
+                    TypeANewBin(grid, "70");
                     using (Ui.Answer(tag.Path + ".xml"))
                         Click(form, "saveAsToolStripMenuItem");
                     Assert.True(form.Enabled);
+
+                    // An interval emptied and not yet committed is refused with a message.
+                    Type(grid, 5, 0, "");
+                    using (Ui.Answer(tag.Path + ".refused.xml"))
+                        Click(form, "saveAsToolStripMenuItem");
+                    Assert.True(form.Enabled);
+                    Assert.False(File.Exists(tag.Path + ".refused.xml"));
+                    grid[3, 0].Value = "1000";
+                    Assert.Equal("960", grid[3, 0].Value.ToString());
                 });
                 XElement[] bins = XDocument.Load(tag.Path + ".xml").Descendants().Where(e => e.Name.LocalName == "Bin").ToArray();
-                Assert.Equal(new[] { "10", "120", "65535" }, bins.Select(b => Child(b, "Threshold")));
-                Assert.Equal(new[] { "60", "30", "300" }, bins.Select(b => Child(b, "SamplingInterval")));
-                Assert.Equal(new[] { "true", "true", null }, bins.Select(b => Child(b, "StoreSample")));
+                Assert.Equal(new[] { "-5", "8", "60", "70" }, bins.Select(b => Child(b, "HighLimit")));
+                Assert.Equal(new[] { "10", "120", "65535", "1" }, bins.Select(b => Child(b, "Threshold")));
+                Assert.Equal(new[] { "60", "30", "300", "30" }, bins.Select(b => Child(b, "SamplingInterval")));
+                Assert.Equal(new[] { "true", "true", null, "true" }, bins.Select(b => Child(b, "StoreSample")));
+            }
+        }
+
+        [Fact]
+        public void SaveAndUploadTurnSampleTimestampsOffWhenNoBinStoresItsSample()
+        {
+            using (TestTag tag = new TestTag())
+            {
+                foreach (string item in new[] { "saveAsToolStripMenuItem", "upToolStripMenuItem" })
+                    Ui.Run(() =>
+                    {
+                        Configuration_Form form = Open(tag.Sensor);
+                        DataGridView grid = Grid(form);
+                        grid[4, 0].Value = false;
+                        grid[4, 1].Value = false;
+                        // A bin added as under Mono: high limit, then threshold; Store Sample never set.
+                        grid[1, 2].Value = 60.0;
+                        grid.Rows.Add();
+                        grid[1, 3].Value = 70.0;
+                        grid[3, 3].Value = 30;
+                        Assert.Null(grid[4, 3].Value);
+                        BackgroundWorker worker = Ui.Field<BackgroundWorker>(form, "bwConfiguration");
+                        using (Ui.Answer(tag.Path + ".xml"))
+                        {
+                            Click(form, item);
+                            Ui.Pump(() => !worker.IsBusy);
+                        }
+                        Assert.False(Ui.Field<CheckBox>(form, "checkBox3").Checked);
+                    });
+                Assert.DoesNotContain(XDocument.Load(tag.Path + ".xml").Descendants(), e => e.Name.LocalName == "StoreSampleTime");
+                Assert.Equal(4, tag.Sensor.NewCountBins());
+                Assert.False(((ConfigurationGeneralConf)tag.Sensor.getConfigurationFromTag().Items[0]).StoreSampleTime);
             }
         }
 
@@ -215,7 +300,6 @@ namespace QLogDemo.Tests
                     Assert.Equal(new[] { "False", "False", "True" }, Column(grid, 6));
                     Assert.Equal("86400", Ui.Field<TextBox>(form, "EtaTBox").Text);
 
-                    // The form leaves the file it read open, so this one goes beside it.
                     File.WriteAllText(tag.Path + ".other.xml", "<Other />");
                     using (Ui.Answer(tag.Path + ".other.xml"))
                         Click(form, "LoadToolStripMenuItem");
