@@ -187,7 +187,7 @@ namespace QLogDemo
 		/// A tag whose high limits are all zero is treated as holding no configuration. The form
 		/// then starts from a blank set-up instead of showing that data.
 		/// </summary>
-		private bool iSHardResettedTag()
+		private bool isHardResetTag()
 		{
 			try
 			{
@@ -332,7 +332,7 @@ namespace QLogDemo
 				MessageBox.Show("Insert at least a row in the bin definitions");
 				return;
 			}
-			bool foundBinSTore = true;
+			bool noBinStoresSample = true;
 
 			// Storing sample timestamps has no effect unless at least one bin stores samples, so
 			// that option is switched off otherwise.
@@ -342,12 +342,12 @@ namespace QLogDemo
 				{
 					if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)(((DataGridViewCheckBoxCell)dr.Cells[4]).Value ?? false))
 					{
-						foundBinSTore = false;
+						noBinStoresSample = false;
 						break;
 					}
 				}
 			}
-			if (foundBinSTore && checkBox3.Checked )
+			if (noBinStoresSample && checkBox3.Checked )
 			{
 				MessageBox.Show("Storing sample timestamp will be deactivated because no bin stores its sample.", "Warning",
 					   MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -671,9 +671,9 @@ namespace QLogDemo
 
 			if (e.RowIndex > 0)
 			{
-				Object theThreshold = dataGridView1[1, e.RowIndex - 1].Value;
-				string thetest = dataGridView1[1, e.RowIndex - 1].EditedFormattedValue.ToString();
-				if (theThreshold == null && thetest == "")
+				Object prevHighLimit = dataGridView1[1, e.RowIndex - 1].Value;
+				string prevHighLimitText = dataGridView1[1, e.RowIndex - 1].EditedFormattedValue.ToString();
+				if (prevHighLimit == null && prevHighLimitText == "")
 				{
 					if (jump2)
 						return;
@@ -744,15 +744,15 @@ namespace QLogDemo
                         if (dataGridView1[1, e.RowIndex].Value == null)
                         {return;}
                         ushort samplingInterval = 0;
-                        uint Threshold = 0;
+                        uint thresholdSamples = 0;
                         try
                         {
                             samplingInterval = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
                             if (samplingInterval == 0) { samplingInterval = 1; }
 							jump3 = true;
-							Threshold = uint.Parse(dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString()) / samplingInterval;
+							thresholdSamples = uint.Parse(dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString()) / samplingInterval;
 
-                            if ((Threshold) >= 65535)
+                            if ((thresholdSamples) >= 65535)
                             {
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Value = (uint)(samplingInterval * 65535);
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Style.ForeColor = Color.Gray;
@@ -760,7 +760,7 @@ namespace QLogDemo
                             }
                             else
                             {
-                                dataGridView1[e.ColumnIndex, e.RowIndex].Value = Threshold * samplingInterval;
+                                dataGridView1[e.ColumnIndex, e.RowIndex].Value = thresholdSamples * samplingInterval;
                                 dataGridView1[e.ColumnIndex, e.RowIndex].ReadOnly = false;
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Style.ForeColor = Color.Black;
 								dataGridView1[6, e.RowIndex].Value = false;
@@ -799,14 +799,14 @@ namespace QLogDemo
                     // low limit plus 0.1.
                     if (e.ColumnIndex == 1f && !dataGridView1.Rows[e.RowIndex].IsNewRow)
                     {
-                        float currentThreshold;
+                        float currentHighLimit;
                         if (dataGridView1[1, e.RowIndex].Value != null)
                         {
-							float.TryParse(dataGridView1.Rows[e.RowIndex].Cells[1].Value.ToString(), out currentThreshold);
+							float.TryParse(dataGridView1.Rows[e.RowIndex].Cells[1].Value.ToString(), out currentHighLimit);
                         }
                         else
                         { 
-							float.TryParse(dataGridView1[1, e.RowIndex].EditedFormattedValue.ToString(), out currentThreshold);
+							float.TryParse(dataGridView1[1, e.RowIndex].EditedFormattedValue.ToString(), out currentHighLimit);
                         }
                         float prevHighLimit;
                         if (dataGridView1[0, e.RowIndex].Value != null)
@@ -818,7 +818,7 @@ namespace QLogDemo
 							float.TryParse(dataGridView1[0, e.RowIndex].EditedFormattedValue.ToString(), out prevHighLimit);
                         }
                         
-                        if (currentThreshold <= prevHighLimit)
+                        if (currentHighLimit <= prevHighLimit)
                         {
                             if (!dataGridView1.Rows[e.RowIndex + 1].IsNewRow)
                             {
@@ -839,7 +839,7 @@ namespace QLogDemo
                             }
                         }
 
-                        if (currentThreshold > prevHighLimit)
+                        if (currentHighLimit > prevHighLimit)
                         {
                             if (!dataGridView1.Rows[e.RowIndex + 1].IsNewRow)
                             {
@@ -858,12 +858,12 @@ namespace QLogDemo
                                 // A higher limit pushes the next row's low limit up when it still
                                 // fits below that row's high limit. Otherwise this row's limit is
                                 // held at the next row's low limit.
-                                if (currentThreshold > nextTemp)
+                                if (currentHighLimit > nextTemp)
                                 {
 									jump = true;
-                                    if (currentThreshold < nextHighLimit)
+                                    if (currentHighLimit < nextHighLimit)
                                     {
-                                        dataGridView1.Rows[e.RowIndex + 1].Cells[0].Value = currentThreshold;
+                                        dataGridView1.Rows[e.RowIndex + 1].Cells[0].Value = currentHighLimit;
                                     }
                                     else
                                     {
@@ -888,7 +888,7 @@ namespace QLogDemo
                                 // On the last real row a value above TMAX is clamped. If the
                                 // previous row already ended at TMAX, this row is redundant and is
                                 // removed.
-                                if (currentThreshold > TMAX)
+                                if (currentHighLimit > TMAX)
                                 {
                                     if (maxHighLimitReached && dataGridView1.Rows.Count > 2)
                                     {
@@ -915,7 +915,7 @@ namespace QLogDemo
                                 }
                                 // A bin ending exactly at TMAX leaves no range for later rows, so
                                 // they are removed.
-                                if (currentThreshold == TMAX)
+                                if (currentHighLimit == TMAX)
                                 {
                                     for (int i = e.RowIndex + 1; !dataGridView1.Rows[i].IsNewRow; i++)
                                     {
@@ -928,12 +928,12 @@ namespace QLogDemo
                     // maxHighLimitReached records whether the last real bin reaches TMAX.
                     if (e.ColumnIndex == 1 && dataGridView1.Rows.Count > 2)
                     {
-                        float currThres = RTSensor.TMIN;
-                        if (float.TryParse(dataGridView1[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), out currThres))
+                        float currentHighLimit = RTSensor.TMIN;
+                        if (float.TryParse(dataGridView1[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), out currentHighLimit))
                         {
                             if (e.RowIndex == dataGridView1.Rows.Count - 2)
                             {
-								if (currThres >= RTSensor.TMAX)
+								if (currentHighLimit >= RTSensor.TMAX)
 								{ maxHighLimitReached = true; }
 								else { maxHighLimitReached = false; }
                             }
@@ -1023,7 +1023,7 @@ namespace QLogDemo
 			{
 				if (showConfOnLoad)
 				{
-					if (iSHardResettedTag())
+					if (isHardResetTag())
 					{ NewConf(); }
 					else
 					{
@@ -1138,7 +1138,7 @@ namespace QLogDemo
 			{ gConf.RFSensitivity = RTSensor.powerRF[1];}
 
            
-             bool foundBinSTore = true;
+             bool noBinStoresSample = true;
 
             if (checkBox3.Checked)
             {
@@ -1146,12 +1146,12 @@ namespace QLogDemo
                 {
                     if (dr.Index != (dataGridView1.Rows.Count - 1) && (bool)(((DataGridViewCheckBoxCell)dr.Cells[4]).Value ?? false))
                     {
-                        foundBinSTore = false;
+                        noBinStoresSample = false;
                         break;
                     }
                 }
             }
-            if (foundBinSTore && checkBox3.Checked)
+            if (noBinStoresSample && checkBox3.Checked)
             {
                     MessageBox.Show("Storing sample timestamp will be deactivated because no bin stores its sample.", "Warning",
                            MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1440,8 +1440,8 @@ namespace QLogDemo
 			{
 				if (dataGridView1[1, e.RowIndex].Value == null)
 				{ return; }
-				ushort thesampling = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
-				if(uint.Parse(dataGridView1[3, e.RowIndex].Value.ToString())>=(uint)(thesampling*65535))
+				ushort samplingInterval = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
+				if(uint.Parse(dataGridView1[3, e.RowIndex].Value.ToString())>=(uint)(samplingInterval*65535))
 				{ dataGridView1[3, e.RowIndex].ReadOnly = true; }
 			}
 			// The sampling interval is raised to a multiple of 5 with a minimum of 5. Example: 12
@@ -1451,19 +1451,19 @@ namespace QLogDemo
 			{
 				if (dataGridView1[1, e.RowIndex].Value == null)
 				{ return; }
-				ushort thesampling = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
-			    if(thesampling <= 5)
+				ushort samplingInterval = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
+			    if(samplingInterval <= 5)
 			    {dataGridView1[5,e.RowIndex].Value="5";
 			     return;}
-			    int test = thesampling %5;
-				if(test > 0)
+			    int remainder = samplingInterval %5;
+				if(remainder > 0)
 				{
-				   int temp=thesampling + (5-test);
-				   if (temp > 0xFFFF)
-				   { thesampling = 0xFFFF; }
+				   int raised=samplingInterval + (5-remainder);
+				   if (raised > 0xFFFF)
+				   { samplingInterval = 0xFFFF; }
 				   else
-				   { thesampling = (ushort)temp; }
-				   dataGridView1[5,e.RowIndex].Value=thesampling.ToString();
+				   { samplingInterval = (ushort)raised; }
+				   dataGridView1[5,e.RowIndex].Value=samplingInterval.ToString();
 				}
 			}
 		}
