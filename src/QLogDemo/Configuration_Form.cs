@@ -134,8 +134,8 @@ namespace QLogDemo
 		/// </summary>
 		private ushort ThresholdUIntToUShort(uint ts, int row)
 		{
-			ushort sint = ushort.Parse(((ushort)dataGridView1[5,row].Value).ToString());
-			return (ushort)((uint)ts / sint);
+			ushort sint = (ushort)dataGridView1[5,row].Value;
+			return (ushort)(ts / sint);
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace QLogDemo
 		/// </summary>
 		private uint ThresholdUShortToUInt(ushort ts, int row)
 		{
-			ushort sint = ushort.Parse(((ushort)dataGridView1[5, row].Value).ToString());
+			ushort sint = (ushort)dataGridView1[5, row].Value;
 			return (uint)ts * (uint)sint; 
 		}
 
@@ -294,7 +294,7 @@ namespace QLogDemo
 				}
 				// A stored count of 0xFFFF marks the bin's alarm as disabled. Such rows get a
 				// grey, read-only threshold.
-				dataGridView1.Rows[i].Cells[6].Value = ((ts == uint.MaxValue) || ((ushort)(ts / si) == 0xFFFF)) ? true : false;
+				dataGridView1.Rows[i].Cells[6].Value = (ts == uint.MaxValue) || ((ushort)(ts / si) == 0xFFFF);
 				if (dataGridView1.Rows[i].Cells[6].Value.Equals(true))
 				{
 					dataGridView1.Rows[i].Cells[3].Style.ForeColor = Color.Gray;
@@ -604,7 +604,7 @@ namespace QLogDemo
 			if ((float)dataGridView1.Rows[dataGridView1.Rows.Count - 2].Cells[1].Value != RTSensor.TMAX)
 			{
 				MessageBox.Show("Setted Last Bin's Max Temperature to:" + TMAX.ToString() + "°");
-				dataGridView1.Rows[dataGridView1.RowCount - 2].Cells[1].Value = (float)TMAX;
+				dataGridView1.Rows[dataGridView1.RowCount - 2].Cells[1].Value = TMAX;
 			}
 		}
 
@@ -719,7 +719,7 @@ namespace QLogDemo
                             {
 								jump3 = true;
                                 thresh = uint.Parse(dataGridView1[3, e.RowIndex].Value.ToString());
-                                dataGridView1[3, e.RowIndex].Value = ((uint)(thresh / samplingInterval)) * samplingInterval;
+                                dataGridView1[3, e.RowIndex].Value = (thresh / samplingInterval) * samplingInterval;
 								jump3 = false;
                             }
                         }
@@ -752,7 +752,7 @@ namespace QLogDemo
 							jump3 = true;
 							thresholdSamples = uint.Parse(dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString()) / samplingInterval;
 
-                            if ((thresholdSamples) >= 65535)
+                            if (thresholdSamples >= 65535)
                             {
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Value = (uint)(samplingInterval * 65535);
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Style.ForeColor = Color.Gray;
@@ -797,7 +797,7 @@ namespace QLogDemo
                     // High limits must rise from row to row. A value at or below the row's low
                     // limit is replaced by the next row's low limit or, on the last row, by the
                     // low limit plus 0.1.
-                    if (e.ColumnIndex == 1f && !dataGridView1.Rows[e.RowIndex].IsNewRow)
+                    if (e.ColumnIndex == 1 && !dataGridView1.Rows[e.RowIndex].IsNewRow)
                     {
                         float currentHighLimit;
                         if (dataGridView1[1, e.RowIndex].Value != null)
@@ -901,15 +901,6 @@ namespace QLogDemo
                                         }
                                     }
                                     MessageBox.Show(TMAX.ToString()+"° is max temperature allowed");
-                                    float thres;
-                                    if (dataGridView1[0, e.RowIndex].Value != null)
-                                    {
-                                        float.TryParse(dataGridView1.Rows[e.RowIndex].Cells[0].Value.ToString(), out thres);
-                                    }
-                                    else
-                                    {
-                                        float.TryParse(dataGridView1[0, e.RowIndex].EditedFormattedValue.ToString(), out thres);
-                                    }
                                     dataGridView1.Rows[e.RowIndex].Cells[1].Value = RTSensor.TMAX;
                                     maxHighLimitReached = true;
                                 }
@@ -1286,9 +1277,6 @@ namespace QLogDemo
 				if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				{ isDownload = false; this.Enabled = true; return; }
 				XmlSerializer x = new XmlSerializer(typeof(Configuration));
-				Configuration toAndFromXML1;
-				using (StreamReader reader = new StreamReader(openFileDialog1.FileName))
-					toAndFromXML1 = (Configuration)x.Deserialize(reader);
 				using (StreamReader reader = new StreamReader(openFileDialog1.FileName))
 					tempConf = (Configuration)x.Deserialize(reader);
 				ConfigurationBinsBin[] theBins = ((ConfigurationBins)tempConf.Items[1]).Bin;

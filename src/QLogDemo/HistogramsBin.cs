@@ -107,7 +107,7 @@ namespace QLogDemo
                 // stay visible.
                 ZedGraph.BarItem bar4 = myPane.AddBar("Threshold", null, ts_secs, System.Drawing.Color.Transparent);
                 bar4.Bar.Border.Color = System.Drawing.Color.Black;
-                bar4.Bar.Fill.Color = (Color.Transparent);
+                bar4.Bar.Fill.Color = Color.Transparent;
                 bar4.Bar.Fill.Type = ZedGraph.FillType.None;
                 
                 double[] dummy = new double[bc.Length];
