@@ -58,7 +58,7 @@ namespace QLogDemo
                 myPane.XAxis.Title.Text = "Bins Number";
                 myPane.YAxis.Title.Text = "Time elapsed in Bin(seconds)";
 
-                double[] BinPosition = new double[nbins];
+                double[] bc_secs = new double[nbins];
 
                 double[] ts_secs = new double[nbins];
                 UInt16[] ts2 = null;
@@ -110,30 +110,30 @@ namespace QLogDemo
                 bar4.Bar.Fill.Color = Color.Transparent;
                 bar4.Bar.Fill.Type = ZedGraph.FillType.None;
                 
-                double[] dummy = new double[bc.Length];
+                double[] reached_secs = new double[bc.Length];
 
                 // A bin gets a green bar at threshold height only when its counter has reached the
                 // threshold; all other bins get 0.
                 for (int i = 0; i < bc.Length; i++)
                 {
                     if (bc[i] >= ts2[i])
-                        dummy[i] = tsTime[i];
+                        reached_secs[i] = tsTime[i];
                     else
-                        dummy[i] = 0;
+                        reached_secs[i] = 0;
                     
                 }
 
-                ZedGraph.BarItem bar5 = myPane.AddBar(null, null, dummy, Color.Green);
+                ZedGraph.BarItem bar5 = myPane.AddBar(null, null, reached_secs, Color.Green);
                 bar5.Bar.Fill = new ZedGraph.Fill(System.Drawing.Color.DarkGreen, System.Drawing.Color.LightGreen);
 
                 ZedGraph.BarItem[] bar = new ZedGraph.BarItem[nbins];
                 
-                // Every series gets the whole BinPosition array, so all bins are drawn in each
+                // Every series gets the whole bc_secs array, so all bins are drawn in each
                 // series. Only the legend text and the colour differ, and the last series drawn is
                 // on top.
                 for (int i = 0; i < nbins; i++)
                 {
-                    BinPosition[i] = bcTime[i];
+                    bc_secs[i] = bcTime[i];
 
                     // The first bin's range starts at RTSensor.TMIN; every other bin starts at the
                     // previous bin's high limit.
@@ -142,7 +142,7 @@ namespace QLogDemo
 
 
                     // A counter at or below its threshold is drawn green, and one above it red.
-                    bar[i] = myPane.AddBar("Bin counter " + (i + 1) + " :{ "+ Math.Round(lim1,1) + "° to " +Math.Round( lim2,1) + "° } - " + bcTime[i] + " secs.", null, BinPosition, bc[i] <= ts2[i] ? System.Drawing.Color.Green : System.Drawing.Color.Red);
+                    bar[i] = myPane.AddBar("Bin counter " + (i + 1) + " :{ "+ Math.Round(lim1,1) + "° to " +Math.Round( lim2,1) + "° } - " + bcTime[i] + " secs.", null, bc_secs, bc[i] <= ts2[i] ? System.Drawing.Color.Green : System.Drawing.Color.Red);
                     bar[i].Bar.Fill = new ZedGraph.Fill(bc[i] <= ts2[i] ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed, bc[i] <= ts2[i] ? System.Drawing.Color.LightGreen : System.Drawing.Color.OrangeRed);
 
                 }
@@ -243,7 +243,7 @@ namespace QLogDemo
 
                             // The thresholds are read from the tag again, 16 of them, on each pass of
                             // the loop. A 0xFFFF threshold is written as -1, the same as on the chart.
-                            if (TheSSTS.getThresholds(16)[i] != UInt16.MaxValue)
+                            if (TheSSTS.getThresholds(SessionTagData.BIN_NUM)[i] != UInt16.MaxValue)
                                 wtxt.WriteLine(bcTime[i] + "               \t" + tsTime[i]);
                             else
                                 wtxt.WriteLine(bcTime[i] + "               \t" + (-1));
