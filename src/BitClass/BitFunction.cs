@@ -359,12 +359,7 @@ namespace BitClass
             // Encodes bytes as Base64 text, padded with "=" to a multiple of four characters. A
             // null array throws on Length, and an empty one gives an empty string. The alphabet
             // below is indexed directly by each 6-bit value.
-            String Base64 = "" + "A"+ "B"+   "C"+ "D"+ "E"+ "F"+ "G"+ "H"+ "I"+ "J"+
-        "K"+ "L"+ "M"+ "N"+ "O"+ "P"+ "Q"+ "R"+ "S"+ "T"+ "U"+ "V"+
-        "W"+ "X"+ "Y"+ "Z"+ "a"+ "b"+ "c"+ "d"+ "e"+ "f"+ "g"+ "h"+ "i"+ "j"+
-        "k"+ "l"+ "m"+ "n"+ "o"+ "p"+ "q"+ "r"+ "s"+ "t"+ "u"+ "v"+
-        "w"+ "x"+ "y"+ "z"+ "0"+ "1"+ "2"+ "3"+ "4"+ "5"+ "6"+ "7"+ "8"+
-        "9"+ "+"+ "/";
+            String Base64 = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/";
         String EncString = "";
         // Holds up to four 6-bit values. Only bits 0 to 5 are ever written, so each value stays
         // within 0 to 63.
@@ -390,7 +385,7 @@ namespace BitClass
                         // BTemplate is not cleared between groups. Every bit 0 to 5 is rewritten,
                         // so values from the previous group do not leak through.
                         BTemplate[j] =
-                                this.SetBitFlag(((Byte)BTemplate[j]), indexOf6Bits, this.GetBitFlag(((Byte)ToEncode[i]), k));
+                                this.SetBitFlag(BTemplate[j], indexOf6Bits, this.GetBitFlag(ToEncode[i], k));
                         k--;
                         if (k == -1)
                         {

@@ -78,8 +78,7 @@ namespace QLogDemo
             sessionData.status.dirty = d;
 
             //setting status bits
-            UInt16 tmp = (UInt16)(v & 0x03);
-            setWordValue(ref sessionData.batteryLevel, tmp, true ,false);
+            setWordValue(ref sessionData.batteryLevel, (UInt16)(v & 0x03), true ,false);
             setBitValue(ref sessionData.memoryFullAlarm, ((v & 0x04) == 0x04), true, false);
             setBitValue(ref sessionData.etaAlarm, ((v & 0x08) == 0x08), true, false);
             setBitValue(ref sessionData.binAlarm, ((v & 0x10) == 0x10), true, false);
