@@ -40,13 +40,13 @@ namespace QLogDemo
 		Configuration tempConf;
 
 		/// <summary>
-		/// jump, jump2 and jump3 are set around the handlers' own writes to grid cells. The
-		/// handlers return early while a flag is set, so those writes do not run the validation
-		/// logic again.
+		/// chainingLimits, removingEmptyRow and rewritingRow are set around the handlers' own writes
+		/// to grid cells. The handlers return early while a flag is set, so those writes do not run
+		/// the validation logic again.
 		/// </summary>
-		bool jump;
-		bool jump2;
-		bool jump3;
+		bool chainingLimits;
+		bool removingEmptyRow;
+		bool rewritingRow;
 
 		private Button ConfButton;
 		private DataGridViewCheckBoxColumn DisableAlarm;
@@ -657,8 +657,8 @@ namespace QLogDemo
 
 		/// <summary>
 		/// Runs on every repaint. It trims the grid back to 16 bins and drops a row whose preceding
-		/// row has no high limit. jump2 keeps the removal from re-entering this handler and
-		/// RowsRemoved.
+		/// row has no high limit. removingEmptyRow keeps the removal from re-entering this handler
+		/// and RowsRemoved.
 		/// </summary>
 		private void dataGridView1_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
 		{
@@ -675,18 +675,18 @@ namespace QLogDemo
 				string prevHighLimitText = dataGridView1[1, e.RowIndex - 1].EditedFormattedValue.ToString();
 				if (prevHighLimit == null && prevHighLimitText == "")
 				{
-					if (jump2)
+					if (removingEmptyRow)
 						return;
-					jump2 = true;
+					removingEmptyRow = true;
 					dataGridView1.Rows.RemoveAt(e.RowIndex - 1);
-					jump2 = false;
+					removingEmptyRow = false;
 				}
 			}
 		}
 
 		/// <summary>
 		/// Keeps a row consistent after one of its cells changes. Every write made here is wrapped
-		/// in jump flags so it does not run this handler again.
+		/// in these flags so it does not run this handler again.
 		/// </summary>
 		private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
@@ -696,7 +696,7 @@ namespace QLogDemo
                 {
 					if (e.RowIndex < 0)
 					{ return;}
-                    if (jump || jump2 || jump3) { return; }
+                    if (chainingLimits || removingEmptyRow || rewritingRow) { return; }
                     // When the interval changes, the threshold is re-rounded down to a multiple of
                     // it. Example: a threshold of 100 with a new interval of 30 becomes 90. If the
                     // alarm is disabled, the threshold follows as 65535 × interval.
@@ -708,24 +708,24 @@ namespace QLogDemo
                         {
 							samplingInterval = ushort.Parse(dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString());
 							if (samplingInterval == 0)
-							{ jump3=true; samplingInterval = 1;dataGridView1[e.ColumnIndex, e.RowIndex].Value=samplingInterval; jump3=false;}
+							{ rewritingRow=true; samplingInterval = 1;dataGridView1[e.ColumnIndex, e.RowIndex].Value=samplingInterval; rewritingRow=false;}
                             if (bool.Parse(dataGridView1[6, e.RowIndex].Value.ToString()))
                             {
-								jump3 = true;
+								rewritingRow = true;
                                 dataGridView1[3, e.RowIndex].Value = ((uint)(samplingInterval * 65535));
-								jump3 = false;
+								rewritingRow = false;
                             }
                             else
                             {
-								jump3 = true;
+								rewritingRow = true;
                                 thresh = uint.Parse(dataGridView1[3, e.RowIndex].Value.ToString());
                                 dataGridView1[3, e.RowIndex].Value = (thresh / samplingInterval) * samplingInterval;
-								jump3 = false;
+								rewritingRow = false;
                             }
                         }
                         catch (Exception)
                         {
-							jump3 = true;
+							rewritingRow = true;
 							dataGridView1[5, e.RowIndex].Value = 30;
 							dataGridView1[3, e.RowIndex].Value = 30;
 							dataGridView1[2, e.RowIndex].Value = true;
@@ -733,7 +733,7 @@ namespace QLogDemo
 							dataGridView1[6, e.RowIndex].Value = false;
 							dataGridView1[3, e.RowIndex].Style.ForeColor = Color.Black;
 							dataGridView1[3, e.RowIndex].ReadOnly = false;
-							jump3 = false;
+							rewritingRow = false;
                         }
                     }
                     // A threshold in seconds is rounded down to a multiple of the interval. A
@@ -749,7 +749,7 @@ namespace QLogDemo
                         {
                             samplingInterval = ushort.Parse(dataGridView1[5, e.RowIndex].Value.ToString());
                             if (samplingInterval == 0) { samplingInterval = 1; }
-							jump3 = true;
+							rewritingRow = true;
 							thresholdSamples = uint.Parse(dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString()) / samplingInterval;
 
                             if (thresholdSamples >= 65535)
@@ -765,33 +765,33 @@ namespace QLogDemo
                                 dataGridView1[e.ColumnIndex, e.RowIndex].Style.ForeColor = Color.Black;
 								dataGridView1[6, e.RowIndex].Value = false;
                             }
-							jump3 = false;
+							rewritingRow = false;
                             
                         }
                         catch (FormatException)
                         {
-							jump3 = true;
+							rewritingRow = true;
 							dataGridView1[5, e.RowIndex].Value = 30;
 							dataGridView1[3, e.RowIndex].Value = 30;
 							dataGridView1[6, e.RowIndex].Value = false;
 							dataGridView1[3, e.RowIndex].Style.ForeColor = Color.Black;
 							dataGridView1[3, e.RowIndex].ReadOnly = false;
-							jump3 = false;
+							rewritingRow = false;
                         }
                         catch (OverflowException )
                         {
-							jump3 = true;
+							rewritingRow = true;
                             dataGridView1[e.ColumnIndex, e.RowIndex].Value = (uint)(samplingInterval * 65535);
                             dataGridView1[e.ColumnIndex, e.RowIndex].Style.ForeColor = Color.Gray;
                             dataGridView1[6, e.RowIndex].Value = true;
-							jump3 = false;
+							rewritingRow = false;
                         }
                         catch (NullReferenceException)
                         {
-							jump3 = true;
+							rewritingRow = true;
                             dataGridView1[5, e.RowIndex].Value = 30;
                             dataGridView1[e.ColumnIndex, e.RowIndex].Value = 30;
-							jump3 = false;
+							rewritingRow = false;
                         }
                     }
                     // High limits must rise from row to row. A value at or below the row's low
@@ -860,7 +860,7 @@ namespace QLogDemo
                                 // held at the next row's low limit.
                                 if (currentHighLimit > nextTemp)
                                 {
-									jump = true;
+									chainingLimits = true;
                                     if (currentHighLimit < nextHighLimit)
                                     {
                                         dataGridView1.Rows[e.RowIndex + 1].Cells[0].Value = currentHighLimit;
@@ -869,13 +869,13 @@ namespace QLogDemo
                                     {
                                         dataGridView1[e.ColumnIndex, e.RowIndex].Value = nextTemp;	
                                     }
-									jump = false;
+									chainingLimits = false;
                                 }
                                 else
                                 {
-									jump = true;
+									chainingLimits = true;
 									dataGridView1.Rows[e.RowIndex + 1].Cells[0].Value = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-									jump = false;
+									chainingLimits = false;
                                 }
                             }
                             else if (e.RowIndex == 15)
@@ -951,7 +951,7 @@ namespace QLogDemo
                 if (isDownload)
                     return;
             }
-			if (jump2)
+			if (removingEmptyRow)
 				return;
 			
 			RowsToRemove--;
