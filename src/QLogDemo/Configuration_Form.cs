@@ -27,6 +27,10 @@ namespace QLogDemo
 
 		private RTSensor TheSSTS;
 		
+		/// <summary>
+		/// While isDownload is true, the grid's add, remove and change handlers skip their fix-up
+		/// logic, so bulk fills from the tag, a file or a reset are not rewritten row by row.
+		/// </summary>
 		private bool isDownload;
 		private IDisposable isADownload;
 
@@ -50,10 +54,6 @@ namespace QLogDemo
 
 		private Button ConfButton;
 		private DataGridViewCheckBoxColumn DisableAlarm;
-		/// <summary>
-		/// While isDownload is true, the grid's add, remove and change handlers skip their fix-up
-		/// logic, so bulk fills from the tag, a file or a reset are not rewritten row by row.
-		/// </summary>
 		private bool isaddedrow = false;
 		private int RowsToRemove;
 		private string formTitle;

@@ -7,8 +7,6 @@ namespace QLogDemo
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private ZedGraph.GraphPane zed1;
-
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

@@ -10,7 +10,7 @@ namespace QLogDemo
     {
         RTSensor TheSSTS;
         int nbins;
-        UInt16[] bc, ts, si; //counters, thresholds, sampling intervals
+        UInt16[] bc; //counters
         UInt32[] bcTime, tsTime;
         Button ParentFormButton;
         String titleForm;
@@ -61,8 +61,8 @@ namespace QLogDemo
                 double[] bc_secs = new double[nbins];
 
                 double[] ts_secs = new double[nbins];
-                UInt16[] ts2 = null;
-                UInt16[] si2 = null;
+                UInt16[] ts = null;
+                UInt16[] si = null;
                 tsTime = new UInt32[nbins];
                 bcTime = new UInt32[nbins];
 
@@ -72,9 +72,9 @@ namespace QLogDemo
                 // from partial data.
                 try
                 {
-                    ts2 = TheSSTS.getThresholds(nbins);
+                    ts = TheSSTS.getThresholds(nbins);
                     High_limits = TheSSTS.getHighLimits(nbins);
-                    si2 = TheSSTS.getSamplingInterval(nbins);
+                    si = TheSSTS.getSamplingInterval(nbins);
                 }
                 catch (Exception)
                 {
@@ -88,15 +88,15 @@ namespace QLogDemo
                 // seconds.
                 for (int i = 0; i < nbins; i++)
                 {
-                    tsTime[i] = (UInt32)si2[i] * ts2[i];
-                    bcTime[i] = (UInt32)si2[i] * bc[i];
+                    tsTime[i] = (UInt32)si[i] * ts[i];
+                    bcTime[i] = (UInt32)si[i] * bc[i];
                 }
 
                 for (int i = 0; i < nbins; i++)
                 {
                     // A threshold of 0xFFFF counts as no threshold and is plotted as -1.
                     // SessionTagData defaults every threshold to this value.
-                    if (ts2[i] == UInt16.MaxValue)
+                    if (ts[i] == UInt16.MaxValue)
                         ts_secs[i] = -1;
                     else
                         ts_secs[i] = tsTime[i];
@@ -116,7 +116,7 @@ namespace QLogDemo
                 // threshold; all other bins get 0.
                 for (int i = 0; i < bc.Length; i++)
                 {
-                    if (bc[i] >= ts2[i])
+                    if (bc[i] >= ts[i])
                         reached_secs[i] = tsTime[i];
                     else
                         reached_secs[i] = 0;
@@ -142,8 +142,8 @@ namespace QLogDemo
 
 
                     // A counter at or below its threshold is drawn green, and one above it red.
-                    bar[i] = myPane.AddBar("Bin counter " + (i + 1) + " :{ "+ Math.Round(lim1,1) + "° to " +Math.Round( lim2,1) + "° } - " + bcTime[i] + " secs.", null, bc_secs, bc[i] <= ts2[i] ? System.Drawing.Color.Green : System.Drawing.Color.Red);
-                    bar[i].Bar.Fill = new ZedGraph.Fill(bc[i] <= ts2[i] ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed, bc[i] <= ts2[i] ? System.Drawing.Color.LightGreen : System.Drawing.Color.OrangeRed);
+                    bar[i] = myPane.AddBar("Bin counter " + (i + 1) + " :{ "+ Math.Round(lim1,1) + "° to " +Math.Round( lim2,1) + "° } - " + bcTime[i] + " secs.", null, bc_secs, bc[i] <= ts[i] ? System.Drawing.Color.Green : System.Drawing.Color.Red);
+                    bar[i].Bar.Fill = new ZedGraph.Fill(bc[i] <= ts[i] ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed, bc[i] <= ts[i] ? System.Drawing.Color.LightGreen : System.Drawing.Color.OrangeRed);
 
                 }
 
