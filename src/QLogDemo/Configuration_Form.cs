@@ -54,7 +54,6 @@ namespace QLogDemo
 
 		private Button ConfButton;
 		private DataGridViewCheckBoxColumn DisableAlarm;
-		private bool isaddedrow = false;
 		private int RowsToRemove;
 		private string formTitle;
 		bool showConfOnLoad;
@@ -578,7 +577,6 @@ namespace QLogDemo
 		/// </summary>
 		private void dataGridView1_RowsAdded_1(object sender, DataGridViewRowsAddedEventArgs e)
 		{
-			isaddedrow = true;
             using (this.isADownload)
             {
                 if (!isDownload)
